@@ -50,6 +50,9 @@ public class Atom_script : MonoBehaviour {
 	public void Initialize (int id)
 	{
 		atomID = id;
+		// A new round ends any lighting left from the last one, so it can't kill the reset target.
+		StopCoroutine ("AtomActivation");
+		Red.Stop();
 		Initialize ();
 	}
 

@@ -101,6 +101,7 @@ public class MainController_script : MonoBehaviour {
 			_AtomsList[i].Initialize(i);
 		}
 
+		StopCoroutine ("ActivateAtom");
 		canActivate = true;
 	}
 

@@ -24,6 +24,18 @@ public class JobTests
 		game.Send ("click 250 50");
 		Assert.All (game.Targets, t => Assert.Equal ("iiii", t));
 		Assert.Contains ("Score 0 | Best score 1 | [Pause]", game.Send ("wait 0.02"));
+		// Paused and started again while targets are lit: those don't go on to end the new round,
+		// and no pick left from the last round runs beside the new one, so lightings stay 0.2 s apart.
+		game.Send ("wait 1");
+		game.Send ("click 250 50");
+		game.Send ("click 250 50");
+		int last = -10;
+		for (int frame = 0; frame < 40; frame++)
+			if (game.Send ("").Contains ("particles: Red")) {
+				Assert.True (frame - last >= 10);
+				last = frame;
+			}
+		Assert.Contains ("[Pause]", game.Send (""));
 	}
 
 	[Fact]

@@ -123,15 +123,20 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public Color startColor;
+		bool playing;
 
 		public void Play ()
 		{
+			playing = true;
 			Console.WriteLine ("particles: " + name + " " + startColor);
 		}
 
+		// Prints only when it stops a playing system.
 		public void Stop ()
 		{
-			Console.WriteLine ("particles: " + name + " stop");
+			if (playing)
+				Console.WriteLine ("particles: " + name + " stop");
+			playing = false;
 		}
 	}
 
