@@ -65,9 +65,7 @@ public class AudioManager : MonoBehaviour {
 
 			// The stored transform is the manager's own; Play2DSound later replaces it with the
 			// main camera's.
-			Transform t = transform;
-			
-			audioObject[i] = new AudioObject(aS, t);
+			audioObject[i] = new AudioObject(aS, transform);
 
 
 		}
