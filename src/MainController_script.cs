@@ -40,8 +40,8 @@ public class MainController_script : MonoBehaviour {
 	private static int score;
 	private static int highScore;
 
-	private static Rect highScoreLabelPosition = new Rect((10f), 10f, 230f, 50f);
-	private static Rect scoreLabelPosition = new Rect((10), 60, 230, 50);
+	private static Rect highScoreLabelPosition = new Rect(10f, 10f, 230f, 50f);
+	private static Rect scoreLabelPosition = new Rect(10, 60, 230, 50);
 
 	private static bool saveScore = false;
 
