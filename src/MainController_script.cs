@@ -64,9 +64,7 @@ public class MainController_script : MonoBehaviour {
 
 		// Returns 0 when no score has been saved yet.
 		highScore = PlayerPrefs.GetInt ("Player Score");
-		GameObject[] ll = GameObject.FindGameObjectsWithTag ("Atom");
-
-		foreach (GameObject gmo in ll) {
+		foreach (GameObject gmo in GameObject.FindGameObjectsWithTag ("Atom")) {
 			_AtomsList.Add(gmo.GetComponent<Atom_script>());
 		}
 	}
